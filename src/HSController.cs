@@ -1,0 +1,81 @@
+using UnityEngine;
+using System.Collections;
+
+
+/// <summary>
+/// Persistent singleton. Any later copy destroys itself in Awake.
+/// </summary>
+public class HSController : MonoBehaviour
+{
+    private static HSController instance6;
+
+    public string showAds;
+
+    private int AdsState;
+    [HideInInspector]
+    public string[] onlineHighscore;
+    private string highscoreURL = "www.scores.example/leaderboard/display.php";
+
+    public static HSController Instance
+    {
+        get { return instance6; }
+    }
+
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+        if (instance6 == null)
+        {
+            instance6 = this;
+        }
+        else if (instance6 != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
+    }
+
+    void Start()
+    {
+        startGetScores();
+        startPostScores();
+      
+    }
+
+    public void startGetScores()
+    {
+        StartCoroutine(GetScores());
+    }
+
+    public void startPostScores()
+    {
+      
+    }
+
+    public void updateOnlineHighscoreData()
+    {
+        
+    }
+
+    IEnumerator GetScores()
+    {
+        WWW googleGetScores = new WWW("http://" + highscoreURL);
+        yield return googleGetScores;
+
+        if (googleGetScores.error != null)
+        {
+        }
+        else
+        {
+            string getScoresText = googleGetScores.text;
+
+            // The reply is ';'-separated, and field 0 must parse as an integer to become
+            // AdsStatus. On a request error the stored AdsStatus is kept.
+            onlineHighscore = getScoresText.Split(";"[0]);
+
+            PlayerPrefs.SetInt("AdsStatus", int.Parse(onlineHighscore[0]));
+            Debug.Log("AdsStatus" + PlayerPrefs.GetInt("AdsStatus"));
+        }
+    } 
+
+}
