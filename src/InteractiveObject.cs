@@ -45,6 +45,7 @@ public class InteractiveObject : MonoBehaviour
                 SetFireStrip();
                 break;
             case Action.HideObject:
+                this.gameObject.SetActive(false);
                 break;
             case Action.SwitchGravity:
                 print("switch gravity");

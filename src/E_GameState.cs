@@ -1,0 +1,12 @@
+public enum E_GameState
+{
+    Game,
+    IngameMenu,
+}
+
+public enum E_HealthLevel
+{
+    One,
+    Two,
+    Three,
+}
