@@ -10,8 +10,11 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    public static void Main()
+    /// <summary>Arguments: "iphone" plays an iPhone player instead of an Android one; "signed-in" signs the player in.</summary>
+    public static void Main(string[] args)
     {
+        Application.platform = args.Contains("iphone") ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
+        Social.localUser.authenticated = args.Contains("signed-in");
         Setup();
         Engine.Load("MainMenu");
         string line;

@@ -54,7 +54,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls Awake and OnEnable on the behaviours that have become active.</summary>
-        public static void Wake()
+        internal static void Wake()
         {
             if (building) return;
             foreach (var b in Behaviours())
@@ -107,7 +107,7 @@ namespace UnityEngine
                 .FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
 
         /// <summary>Calls the named message on a behaviour, as the engine does; false when it has none.</summary>
-        public static bool Send(MonoBehaviour b, string name, object value = null)
+        internal static bool Send(MonoBehaviour b, string name, object value = null)
         {
             var m = Method(b.GetType(), name);
             if (m == null) return false;
