@@ -44,7 +44,8 @@ public class PauseMenu : MonoBehaviour
         }
 
         // The halo starts invisible and only appears through ToggleHalo.
-        LeanTween.alpha(playerHalo.rectTransform, 0f, 0.01f);
+        if (playerHalo != null)
+            LeanTween.alpha(playerHalo.rectTransform, 0f, 0.01f);
         GuiManager.SetPausePanel(PausePanel);
         GuiManager.SetCanvas(gameObject.GetComponent<PauseMenu>());
         PausePanel.SetActive(false);
@@ -67,12 +68,14 @@ public class PauseMenu : MonoBehaviour
         Game.Instance.GameState = E_GameState.IngameMenu;
 
         Player.Instance.StopMove(true);
+        IsOn = true;
         GuiManager.StartCoroutine(_Show());
     }
 
     /// <summary>
     /// WaitForSeconds uses scaled time, so timeScale is set to 0 only after the 0.3 s wait; set
-    /// earlier, the wait would never end.
+    /// earlier, the wait would never end. A menu left within that wait is no longer on, and time
+    /// keeps running.
     /// </summary>
     private IEnumerator _Show()
     {
@@ -80,7 +83,8 @@ public class PauseMenu : MonoBehaviour
         GuiManager.FadeOut(0.2f, 0.7f);
         AudioListener.volume = 0.3f;
         yield return new WaitForSeconds(0.3f);
-        Time.timeScale = 0f;
+        if (IsOn)
+            Time.timeScale = 0f;
     }
 
     public void ShowControls()
@@ -167,9 +171,11 @@ public class PauseMenu : MonoBehaviour
 
         if (ProgressBar != null)
         {
-            // Time is restored before loading, because a frozen timeScale would stall scaled-time
-            // logic in the next scene.
+            // Time and volume are restored before loading, because a frozen timeScale would stall
+            // scaled-time logic in the next scene, and the pause volume would carry over into it.
             Time.timeScale = 1f;
+            AudioListener.volume = 1f;
+            IsOn = false;
             ResumeButton.SetActive(false);
             MainMenuButton.SetActive(false);
             ProgressBar.GetComponent<ClickToLoadAsync>().ClickAsync("MainMenu");

@@ -35,6 +35,10 @@ public class PlayerCustomization : MonoBehaviour
             if (dress == 0)
             {
 
+                SetDress(0);
+            }
+            else if (dress == 1)
+            {
                 SetDress(1);
             }
             else if (dress == 2)

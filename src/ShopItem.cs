@@ -29,10 +29,11 @@ public class ShopItem : MonoBehaviour
             PlayerPrefs.SetString(DressName, "true");
         }
 
-        // An outfit with no saved entry is stored as not owned.
+        // An outfit with no saved entry is stored as not owned, and is offered for sale.
         if (!PlayerPrefs.HasKey(DressName))
         {
             PlayerPrefs.SetString(DressName, "false");
+            buttonStatus = ButtonStatus.AvliableToBuy;
             return;
         }
         else
@@ -56,6 +57,10 @@ public class ShopItem : MonoBehaviour
                         buttonStatus = ButtonStatus.InStock;
                     }
                 }
+            }
+            else
+            {
+                buttonStatus = ButtonStatus.AvliableToBuy;
             }
         }
     }
@@ -93,6 +98,10 @@ public class ShopItem : MonoBehaviour
                     buttonStatus = ButtonStatus.InStock;
                 }
             }
+        }
+        else
+        {
+            buttonStatus = ButtonStatus.AvliableToBuy;
         }
     }
 }

@@ -167,11 +167,15 @@ public class JobTests
     [Fact]
     public void S1_S2_ShopButtonsFollowOwnedAndWornOutfits()
     {
-        Scene(before: () => { PlayerPrefs.SetString("dress2", "true"); PlayerPrefs.SetInt("CurrentDress", 0); });
+        Scene(before: () => { PlayerPrefs.SetString("dress2", "true"); PlayerPrefs.SetString("dress4", "false"); PlayerPrefs.SetInt("CurrentDress", 0); });
+        // Items 3 and 4 keep the class default (Applied), as a scene that sets no status would.
+        Get<ShopItem>("ShopItem3").buttonStatus = Get<ShopItem>("ShopItem4").buttonStatus = ShopItem.ButtonStatus.Applied;
         Do("MainMenuUGUI OnShop");
         Assert.False(Active("ShopItem0/Apply") || Active("ShopItem0/Buy"));
         Assert.True(Active("ShopItem2/Apply") && !Active("ShopItem2/Buy"));
         Assert.True(Active("ShopItem1/Buy") && !Active("ShopItem1/Apply"));
+        Assert.True(Active("ShopItem3/Buy") && Active("ShopItem4/Buy"));
+        Get<ShopItem>("ShopItem1").buttonStatus = ShopItem.ButtonStatus.Applied; // stale: a refresh puts it right
         Do("IAPShop Apply 2");
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentDress"));
         Assert.Equal(0, PlayerPrefs.GetInt("PreviousDress"));
@@ -179,7 +183,7 @@ public class JobTests
         Assert.True(Active("ShopItem2/Apply"));
         Wait(0.2f);
         Assert.False(Active("ShopItem2/Apply") || Active("ShopItem2/Buy"));
-        Assert.True(Active("ShopItem0/Apply"));
+        Assert.True(Active("ShopItem0/Apply") && Active("ShopItem1/Buy"));
         Do("IAPShop Apply 2");
         Wait(0.6f);
         Assert.True(Active("ShopItem2/Apply")); // worn and worn before: the earlier outfit's rule wins
@@ -262,6 +266,10 @@ public class JobTests
         Wait(0.25f);
         Assert.True(Said("[ads] InterstitialRequest"));
         Assert.Equal(0f, Get<Image>("ScreenFader").color.a);
+        Do("PauseMenu Show");
+        Do("PauseMenu Resume"); // within the pause's 0.3 s wait: time still runs after it
+        Wait(0.5f);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -293,6 +301,13 @@ public class JobTests
         Assert.InRange(Get<Image>("LoadingBar").fillAmount, 0.3f, 0.7f);
         Wait(0.6f);
         Assert.Equal("MainMenu", Engine.Scene);
+        Assert.Equal(1f, AudioListener.volume);
+        Scene("Level1");
+        Do("PauseMenu Show");
+        Do("PauseMenu OnMainMenu"); // within the pause's 0.3 s wait: the menu does not arrive frozen
+        Wait(1.2f);
+        Assert.Equal("MainMenu", Engine.Scene);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
