@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class HSController : MonoBehaviour
 {
-    private static HSController instance6;
+    private static HSController instance;
 
     public string showAds;
 
@@ -18,17 +18,17 @@ public class HSController : MonoBehaviour
 
     public static HSController Instance
     {
-        get { return instance6; }
+        get { return instance; }
     }
 
     void Awake()
     {
         DontDestroyOnLoad(gameObject);
-        if (instance6 == null)
+        if (instance == null)
         {
-            instance6 = this;
+            instance = this;
         }
-        else if (instance6 != this)
+        else if (instance != this)
         {
             Destroy(gameObject);
             return;

@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary>
 public class TestScript : MonoBehaviour {
 
-    private static TestScript instance5;
+    private static TestScript instance;
     public string UniqueID;
     public string Name;
     public int Score;
 
     public static TestScript Instance
     {
-        get { return instance5; }
+        get { return instance; }
     }
 }
