@@ -59,19 +59,17 @@ public class HSController : MonoBehaviour
 
     IEnumerator GetScores()
     {
-        WWW googleGetScores = new WWW("http://" + highscoreURL);
-        yield return googleGetScores;
+        WWW scoresPage = new WWW("http://" + highscoreURL);
+        yield return scoresPage;
 
-        if (googleGetScores.error != null)
+        if (scoresPage.error != null)
         {
         }
         else
         {
-            string getScoresText = googleGetScores.text;
-
             // The reply is ';'-separated, and field 0 must parse as an integer to become
             // AdsStatus. On a request error the stored AdsStatus is kept.
-            onlineHighscore = getScoresText.Split(";"[0]);
+            onlineHighscore = scoresPage.text.Split(';');
 
             PlayerPrefs.SetInt("AdsStatus", int.Parse(onlineHighscore[0]));
             Debug.Log("AdsStatus" + PlayerPrefs.GetInt("AdsStatus"));
