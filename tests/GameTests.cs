@@ -11,14 +11,14 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs, each through the example's scenes as the program builds and drives them: typed
-/// commands, the frame loop, then what the scene shows.
+/// What the player can do, each through the example's scenes as the program builds and drives
+/// them: typed commands, the frame loop, then what the scene shows.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     static readonly WebProxy Closed;
 
-    static JobTests()
+    static GameTests()
     {
         // No test reaches outside this machine: the scores page goes through a loopback proxy that is closed.
         var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -53,7 +53,7 @@ public class JobTests
     static float Label(string button) => Obj(button).transform.GetChild(0).GetComponent<Text>().color.a;
 
     [Fact]
-    public void M1_Opening_FadesInAndSavesTheDefaultLanguage()
+    public void Opening_FadesInAndSavesTheDefaultLanguage()
     {
         Scene();
         Assert.False(Active("DifficultyPanel") || Active("SettingsPanel") || Active("CreditsPanel"));
@@ -67,7 +67,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M1_SavedLanguage_TurnsItsToggleOn()
+    public void SavedLanguage_TurnsItsToggleOn()
     {
         Scene(before: () => PlayerPrefs.SetString("Language", "English"));
         Assert.True(Get<Toggle>("English").isOn && !Get<Toggle>("Punjabi").isOn);
@@ -76,7 +76,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M2_NewGame_ShowsDifficultiesThenLoadsTheFirstLevel()
+    public void NewGame_ShowsDifficultiesThenLoadsTheFirstLevel()
     {
         Scene(before: () => PlayerPrefs.SetInt("AdsStatus", 1));
         Assert.False(Game.Instance.IsResumePossible(E_GameType.SinglePlayer));
@@ -94,7 +94,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M3_Resume_LoadsTheSavedLevel()
+    public void SavedGame_PlayLoadsItsLevel()
     {
         Scene(before: () => SinglePlayerSave.Save(2, E_GameDifficulty.Easy));
         Do("MainMenuUGUI OnPlay");
@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M4_Panels_OpenAndGoBack()
+    public void Panels_OpenAndGoBack()
     {
         Scene();
         Do("MainMenuUGUI OnSettings");
@@ -125,7 +125,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M5_LanguageToggles_SaveTheirLanguage()
+    public void LanguageToggles_SaveTheirLanguage()
     {
         Scene();
         Do("MainMenuUGUI ToggleSound English");
@@ -135,7 +135,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M6_Reset_ClearsEverythingAndReloads()
+    public void Reset_ClearsEverythingAndReloads()
     {
         Scene(before: () => { PlayerPrefs.SetInt("AdsStatus", 1); SinglePlayerSave.Save(3, E_GameDifficulty.Hard); });
         Game.Instance.HealthLevel = E_HealthLevel.Three;
@@ -146,7 +146,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M7_LinksExitAndLeaderboard()
+    public void LinksExitAndLeaderboard()
     {
         Scene();
         Do("MainMenuUGUI OnRateUs");
@@ -165,7 +165,7 @@ public class JobTests
     }
 
     [Fact]
-    public void S1_S2_ShopButtonsFollowOwnedAndWornOutfits()
+    public void ShopButtonsFollowOwnedAndWornOutfits()
     {
         Scene(before: () => { PlayerPrefs.SetString("dress2", "true"); PlayerPrefs.SetString("dress4", "false"); PlayerPrefs.SetInt("CurrentDress", 0); });
         // Items 3 and 4 keep the class default (Applied), as a scene that sets no status would.
@@ -190,7 +190,7 @@ public class JobTests
     }
 
     [Fact]
-    public void S3_PlayerWearsTheSavedOutfit()
+    public void PlayerWearsTheSavedOutfit()
     {
         Scene("Level1");
         Assert.Equal(0, PlayerPrefs.GetInt("CurrentDress"));
@@ -213,7 +213,7 @@ public class JobTests
     }
 
     [Fact]
-    public void O1_ScoresPage_SavesField0AndKeepsTheValueOnAnError()
+    public void ScoresPage_SavesField0AndKeepsTheValueOnAnError()
     {
         string file = System.IO.Path.GetTempFileName();
         System.IO.File.WriteAllText(file, "1;300;200");
@@ -234,7 +234,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L1_Pause_StopsThePlayerDimsAndFreezesTimeAfterItsWait()
+    public void Pause_StopsThePlayerDimsAndFreezesTimeAfterItsWait()
     {
         Scene("Level1");
         Do("PauseMenu Show");
@@ -250,7 +250,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L2_Resume_LetsTheGameRunAgain()
+    public void Resume_LetsTheGameRunAgain()
     {
         Scene("Level1");
         Do("PauseMenu Show");
@@ -273,7 +273,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L3_Quit_FadesOutAndLoadsTheMainMenu()
+    public void Quit_FadesOutAndLoadsTheMainMenu()
     {
         Scene("Level1");
         Do("PauseMenu Show");
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L4_MainMenuButton_LoadsThroughTheProgressBar()
+    public void MainMenuButton_LoadsThroughTheProgressBar()
     {
         Scene("Level1");
         Do("PauseMenu Show");
@@ -311,7 +311,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L5_HaloBlinksAndControlsClearTheFade()
+    public void HaloBlinksAndControlsClearTheFade()
     {
         Scene("Level1");
         Do("PauseMenu ToggleHalo");
@@ -330,7 +330,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L6_FireStrip_LightsOnlyForTheIgniterThenCrushesTheBoxes()
+    public void FireStrip_LightsOnlyForTheIgniterThenCrushesTheBoxes()
     {
         Scene("Level1");
         Do("FireStrip OnTriggerEnter Player");
@@ -347,7 +347,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L7_InteractiveObject_DoesItsAction()
+    public void InteractiveObject_DoesItsAction()
     {
         Scene("Level1");
         Do("InteractiveObject-PlayAnimation DoInteraction");
@@ -367,7 +367,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L8_Hit_BreaksAndTheLinkedObjectReacts()
+    public void Hit_BreaksAndTheLinkedObjectReacts()
     {
         Scene("Level1");
         Do("HitInteraction Break");
@@ -379,7 +379,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L9_Trigger_OnlyThePlayerSetsOffTheObstacle()
+    public void Trigger_OnlyThePlayerSetsOffTheObstacle()
     {
         Scene("Level1");
         Assert.True(Get<BoxCollider>("TriggerObject").isTrigger);
@@ -394,7 +394,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L10_L11_SpawnerAndFlameThrowerKeepTime()
+    public void SpawnerAndFlameThrowerKeepTime()
     {
         Scene("Level1");
         Assert.True(Active("FlameThrower/Fire") && Get<AudioSource>("FlameThrower").isPlaying);
@@ -409,7 +409,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L12_To_L15_LevelProps()
+    public void LevelProps()
     {
         Scene("Level1");
         Assert.Equal(2, Get<SpriteRenderer>("SortingOrderScript").sortingOrder);
